@@ -294,9 +294,10 @@ namespace Parley
             TrackBar trackBar = (TrackBar)sender;
     
             double newValue = comparisonValueFromInt(trackBar.Value);
-            // The reciprocal of the slider ratio is stored: for example, slider +2 gives a ratio
-            // of 3 and a stored value of 1/3, and slider -2 stores 3.
-            matrix.Comparisons[current-1].ComparisonValue = 1/(comparisonValueFromInt(trackBar.Value));
+            // The slider ratio is stored as it is, so initComparison turns it back into the same
+            // position: for example, slider +2 stores 3 (the second item three times the first),
+            // and slider -2 stores 1/3.
+            matrix.Comparisons[current-1].ComparisonValue = newValue;
             this.comparisonControl.comparisonLabel.ForeColor = System.Drawing.Color.Black;
             string[] comparisonWords;
             if (this.comparingIssues)

@@ -74,8 +74,8 @@ namespace Parley.Control
 
         public void partyNameChanged(Party party)
         {
-            resolutionsTable.ColumnModel.Columns[1].Text = negotiationControl.Negotiation.Parties[0].ToString();
-            resolutionsTable.ColumnModel.Columns[2].Text = negotiationControl.Negotiation.Parties[1].ToString();
+            resolutionsTable.ColumnModel.Columns[1].Text = "Value for " + negotiationControl.Negotiation.Parties[0].ToString();
+            resolutionsTable.ColumnModel.Columns[2].Text = "Value for " + negotiationControl.Negotiation.Parties[1].ToString();
 
         }
         //triggered when the resolution is edited

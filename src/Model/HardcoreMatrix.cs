@@ -101,9 +101,9 @@ namespace Parley.Model
         }
 
         /// <summary>
-        /// v is discarded when it is greater than or equal to some kept vector in every entry, and
-        /// an exact duplicate counts. Kept vectors that v is strictly below in every entry are
-        /// dropped. The lists are only replaced when v is kept.
+        /// v is discarded when it is strictly below some kept vector in every entry. Kept vectors
+        /// that v is greater than or equal to in every entry are dropped, and an exact duplicate
+        /// counts. The lists are only replaced when v is kept.
         /// </summary>
         private void addIfEfficient(int[] p)
         {
@@ -119,7 +119,7 @@ namespace Parley.Model
                     newBestPaths.Add(bestPaths[i]);
                     newBestValues.Add(bestValues[i]);
                 }
-                else if (comp == 1)
+                else if (comp == -1)
                     return;
             }
             newBestValues.Add(v);

@@ -344,8 +344,25 @@ namespace Parley.Model
             {
                 OnIssueRemoved(issue);
             }
+            Dirty = true;
 			NeedsRecalculation = true;
         }
 
+        /// <summary>
+        /// The model's own handlers are not serialized either, so they are attached again after
+        /// loading, as addIssue and Issue.addResolution attach them.
+        /// </summary>
+        [System.Runtime.Serialization.OnDeserialized]
+        private void reattachHandlers(System.Runtime.Serialization.StreamingContext context)
+        {
+            foreach (Issue issue in issues)
+            {
+                issue.OnComparableValueChanged += new Comparable.comparableValueChanged(issueValueChanged);
+                foreach (Resolution resolution in issue.Resolutions)
+                {
+                    resolution.OnComparableValueChanged += new Comparable.comparableValueChanged(issue.resolutionValueChanged);
+                }
+            }
+        }
     }
 }

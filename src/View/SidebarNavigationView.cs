@@ -53,12 +53,36 @@ namespace Parley.View
         /// </summary>
         private void InitializeComponent()
         {
+            this.navigateDataEntryButton = new System.Windows.Forms.Button();
+            this.navigateAnalysisButton = new System.Windows.Forms.Button();
             this.SuspendLayout();
+            // 
+            // navigateDataEntryButton
+            // 
+            this.navigateDataEntryButton.Location = new System.Drawing.Point(15, 20);
+            this.navigateDataEntryButton.Name = "navigateDataEntryButton";
+            this.navigateDataEntryButton.Size = new System.Drawing.Size(180, 30);
+            this.navigateDataEntryButton.TabIndex = 0;
+            this.navigateDataEntryButton.Text = "Data Entry";
+            this.navigateDataEntryButton.UseVisualStyleBackColor = true;
+            this.navigateDataEntryButton.Click += new System.EventHandler(this.navigateDataEntryButton_Click);
+            // 
+            // navigateAnalysisButton
+            // 
+            this.navigateAnalysisButton.Location = new System.Drawing.Point(15, 60);
+            this.navigateAnalysisButton.Name = "navigateAnalysisButton";
+            this.navigateAnalysisButton.Size = new System.Drawing.Size(180, 30);
+            this.navigateAnalysisButton.TabIndex = 1;
+            this.navigateAnalysisButton.Text = "Analysis";
+            this.navigateAnalysisButton.UseVisualStyleBackColor = true;
+            this.navigateAnalysisButton.Click += new System.EventHandler(this.navigateAnalysisButton_Click);
             // 
             // SidebarNavigationView
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.navigateAnalysisButton);
+            this.Controls.Add(this.navigateDataEntryButton);
             this.Name = "SidebarNavigationView";
             this.Size = new System.Drawing.Size(210, 207);
             this.ResumeLayout(false);
@@ -67,9 +91,23 @@ namespace Parley.View
 
         #endregion
 
+        public System.Windows.Forms.Button navigateDataEntryButton;
+        public System.Windows.Forms.Button navigateAnalysisButton;
 
         private void navigateDataEntryButton_Click(object sender, EventArgs e)
         {
+            if (OnNavigateDataEntry != null)
+            {
+                OnNavigateDataEntry(sender, e);
+            }
+        }
+
+        private void navigateAnalysisButton_Click(object sender, EventArgs e)
+        {
+            if (OnNavigateAnalysis != null)
+            {
+                OnNavigateAnalysis(sender, e);
+            }
         }
 
     }

@@ -1,0 +1,375 @@
+// Stand-in for the XPTable library (no package registry serves it): the column, row and cell
+// models behind a Table, written from Parley's own calls.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using XPTable.Editors;
+using XPTable.Renderers;
+
+namespace XPTable.Models
+{
+    public class ColumnModel
+    {
+        private readonly ColumnCollection columns = new ColumnCollection();
+
+        public ColumnCollection Columns
+        {
+            get { return columns; }
+        }
+    }
+
+    public class ColumnCollection : IEnumerable<Column>
+    {
+        private readonly List<Column> columns = new List<Column>();
+
+        public Column this[int index]
+        {
+            get { return columns[index]; }
+        }
+
+        public int Count
+        {
+            get { return columns.Count; }
+        }
+
+        public void Add(Column column)
+        {
+            columns.Add(column);
+        }
+
+        public IEnumerator<Column> GetEnumerator()
+        {
+            return columns.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+    }
+
+    public abstract class Column
+    {
+        private string text = "";
+        private int width = 75;
+        private bool editable = true;
+
+        /// <summary>The header's text.</summary>
+        public string Text
+        {
+            get { return text; }
+            set { text = value; }
+        }
+
+        public int Width
+        {
+            get { return width; }
+            set { width = value; }
+        }
+
+        /// <summary>Draws the column's cells; a TextCellRenderer where none is set.</summary>
+        public CellRenderer Renderer { get; set; }
+
+        /// <summary>Edits the column's cells; none means they are not edited.</summary>
+        public CellEditor Editor { get; set; }
+
+        public bool Editable
+        {
+            get { return editable; }
+            set { editable = value; }
+        }
+
+        /// <summary>A format string for dates.</summary>
+        public string Format { get; set; }
+    }
+
+    public class TextColumn : Column
+    {
+        public TextColumn()
+        {
+            Editor = new TextCellEditor();
+        }
+    }
+
+    public class ComboBoxColumn : Column
+    {
+        public ComboBoxColumn()
+        {
+            Editor = new ComboBoxCellEditor();
+        }
+    }
+
+    public class DateTimeColumn : Column
+    {
+        public const string ShortDateFormat = "d";
+    }
+
+    public class TableModel
+    {
+        private readonly RowCollection rows;
+        private readonly Selection selections;
+
+        public TableModel()
+        {
+            rows = new RowCollection(this);
+            selections = new Selection(this);
+        }
+
+        internal Table Table { get; set; }
+
+        public RowCollection Rows
+        {
+            get { return rows; }
+        }
+
+        public Selection Selections
+        {
+            get { return selections; }
+        }
+
+        internal void Changed()
+        {
+            if (Table != null)
+                Table.ModelChanged();
+        }
+    }
+
+    public class RowCollection : IEnumerable<Row>
+    {
+        private readonly TableModel model;
+        private readonly List<Row> rows = new List<Row>();
+
+        internal RowCollection(TableModel model)
+        {
+            this.model = model;
+        }
+
+        public Row this[int index]
+        {
+            get { return rows[index]; }
+        }
+
+        public int Count
+        {
+            get { return rows.Count; }
+        }
+
+        internal int IndexOf(Row row)
+        {
+            return rows.IndexOf(row);
+        }
+
+        public void Add(Row row)
+        {
+            row.Model = model;
+            rows.Add(row);
+            model.Changed();
+        }
+
+        public void Remove(Row row)
+        {
+            if (!rows.Remove(row))
+                return;
+            row.Model = null;
+            model.Selections.Deselect(row);
+            model.Changed();
+        }
+
+        public void Clear()
+        {
+            foreach (Row row in rows)
+                row.Model = null;
+            rows.Clear();
+            model.Selections.Clear();
+            model.Changed();
+        }
+
+        public IEnumerator<Row> GetEnumerator()
+        {
+            return rows.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+    }
+
+    public class Selection
+    {
+        private readonly TableModel model;
+        private readonly List<Row> selected = new List<Row>();
+
+        internal Selection(TableModel model)
+        {
+            this.model = model;
+        }
+
+        public Row[] SelectedItems
+        {
+            get { return selected.ToArray(); }
+        }
+
+        internal bool IsSelected(Row row)
+        {
+            return selected.Contains(row);
+        }
+
+        /// <summary>Selects that cell's row alone.</summary>
+        public void SelectCell(int row, int column)
+        {
+            Select(model.Rows[row]);
+        }
+
+        internal void Select(Row row)
+        {
+            selected.Clear();
+            selected.Add(row);
+            Raise();
+        }
+
+        internal void Deselect(Row row)
+        {
+            if (selected.Remove(row))
+                Raise();
+        }
+
+        internal void Clear()
+        {
+            if (selected.Count == 0)
+                return;
+            selected.Clear();
+            Raise();
+        }
+
+        private void Raise()
+        {
+            if (model.Table != null)
+                model.Table.RaiseSelectionChanged();
+        }
+    }
+
+    public class Row
+    {
+        private readonly CellCollection cells;
+
+        public Row()
+        {
+            cells = new CellCollection(this);
+        }
+
+        internal TableModel Model { get; set; }
+
+        public object Tag { get; set; }
+
+        public CellCollection Cells
+        {
+            get { return cells; }
+        }
+
+        /// <summary>The row's place in its table model, or -1.</summary>
+        public int Index
+        {
+            get { return Model == null ? -1 : Model.Rows.IndexOf(this); }
+        }
+    }
+
+    public class CellCollection : IEnumerable<Cell>
+    {
+        private readonly Row row;
+        private readonly List<Cell> cells = new List<Cell>();
+
+        internal CellCollection(Row row)
+        {
+            this.row = row;
+        }
+
+        public Cell this[int index]
+        {
+            get { return cells[index]; }
+        }
+
+        public int Count
+        {
+            get { return cells.Count; }
+        }
+
+        internal int IndexOf(Cell cell)
+        {
+            return cells.IndexOf(cell);
+        }
+
+        public void Add(Cell cell)
+        {
+            cell.Row = row;
+            cells.Add(cell);
+        }
+
+        public IEnumerator<Cell> GetEnumerator()
+        {
+            return cells.GetEnumerator();
+        }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+    }
+
+    public class Cell
+    {
+        private object data;
+        private bool editable = true;
+
+        public Cell()
+        {
+        }
+
+        public Cell(object data)
+        {
+            this.data = data;
+        }
+
+        public Row Row { get; internal set; }
+
+        public object Tag { get; set; }
+
+        public bool Editable
+        {
+            get { return editable; }
+            set { editable = value; }
+        }
+
+        /// <summary>Setting it repaints the cell's table.</summary>
+        public object Data
+        {
+            get { return data; }
+            set
+            {
+                data = value;
+                if (Row != null && Row.Model != null)
+                    Row.Model.Changed();
+            }
+        }
+
+        /// <summary>The data as text; setting it sets the data to that text.</summary>
+        public string Text
+        {
+            get { return data == null ? "" : data.ToString(); }
+            set { Data = value; }
+        }
+
+        /// <summary>The column the cell stands in, or null when it is in no table.</summary>
+        internal Column Column
+        {
+            get
+            {
+                if (Row == null || Row.Model == null || Row.Model.Table == null)
+                    return null;
+                ColumnCollection columns = Row.Model.Table.ColumnModel.Columns;
+                int index = Row.Cells.IndexOf(this);
+                return index < columns.Count ? columns[index] : null;
+            }
+        }
+    }
+}

@@ -274,6 +274,27 @@ namespace Parley
             using (PrintPreviewDialog preview = new PrintPreviewDialog())
             {
                 preview.Document = document;
+                // Mono's preview only logs a click on its print button (the button tagged 0), so
+                // the document is printed here, past the preview's own print controller.
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    foreach (System.Windows.Forms.Control control in preview.Controls)
+                    {
+                        if (control is ToolBar)
+                        {
+                            ((ToolBar)control).ButtonClick += delegate(object s, ToolBarButtonClickEventArgs args)
+                            {
+                                if (0.Equals(args.Button.Tag))
+                                {
+                                    System.Drawing.Printing.PrintController previewController = document.PrintController;
+                                    document.PrintController = new System.Drawing.Printing.StandardPrintController();
+                                    document.Print();
+                                    document.PrintController = previewController;
+                                }
+                            };
+                        }
+                    }
+                }
                 preview.ShowDialog(this);
             }
         }

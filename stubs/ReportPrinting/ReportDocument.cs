@@ -54,13 +54,26 @@ namespace ReportPrinting
         {
             base.OnPrintPage(e);
             page++;
-            RectangleF bounds = e.MarginBounds;
-            float top = bounds.Top + DrawPageLine(e.Graphics, PageHeader, bounds, false);
-            float bottom = bounds.Bottom - DrawPageLine(e.Graphics, PageFooter, bounds, true);
-            RectangleF content = new RectangleF(bounds.Left, top, bounds.Width, bottom - top);
-            float y = top;
-            while (next < sections.Count && sections[next].Print(e.Graphics, content, ref y))
-                next++;
+            // The page is laid out on a bitmap, in hundredths of an inch as the bounds are, and
+            // drawn whole: Mono's printer graphics place text and lines on different scales.
+            Rectangle paper = e.PageBounds;
+            using (Bitmap image = new Bitmap(paper.Width * 2, paper.Height * 2))
+            {
+                image.SetResolution(100, 100);
+                using (Graphics g = Graphics.FromImage(image))
+                {
+                    g.Clear(Color.White);
+                    g.ScaleTransform(2, 2);
+                    RectangleF bounds = e.MarginBounds;
+                    float top = bounds.Top + DrawPageLine(g, PageHeader, bounds, false);
+                    float bottom = bounds.Bottom - DrawPageLine(g, PageFooter, bounds, true);
+                    RectangleF content = new RectangleF(bounds.Left, top, bounds.Width, bottom - top);
+                    float y = top;
+                    while (next < sections.Count && sections[next].Print(g, content, ref y))
+                        next++;
+                }
+                e.Graphics.DrawImage(image, paper);
+            }
             e.HasMorePages = next < sections.Count;
         }
 

@@ -74,6 +74,7 @@ namespace Parley
             // 
             // previousButton
             // 
+            this.previousButton.Enabled = false;
             this.previousButton.Location = new System.Drawing.Point(233, 306);
             this.previousButton.Name = "previousButton";
             this.previousButton.Size = new System.Drawing.Size(79, 23);

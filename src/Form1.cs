@@ -59,7 +59,7 @@ namespace Parley
             this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.fileMenuItem });
             this.menuStrip.Location = new System.Drawing.Point(0, 0);
             this.menuStrip.Name = "menuStrip";
-            this.menuStrip.Size = new System.Drawing.Size(970, 24);
+            this.menuStrip.Size = new System.Drawing.Size(1191, 24);
             this.menuStrip.TabIndex = 0;
             // 
             // fileMenuItem
@@ -104,14 +104,14 @@ namespace Parley
             this.viewPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.viewPanel.Location = new System.Drawing.Point(226, 32);
             this.viewPanel.Name = "viewPanel";
-            this.viewPanel.Size = new System.Drawing.Size(736, 520);
+            this.viewPanel.Size = new System.Drawing.Size(957, 580);
             this.viewPanel.TabIndex = 2;
             // 
             // Form1
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(970, 560);
+            this.ClientSize = new System.Drawing.Size(1191, 620);
             this.Controls.Add(this.viewPanel);
             this.Controls.Add(this.sidebarNavigationView);
             this.Controls.Add(this.menuStrip);

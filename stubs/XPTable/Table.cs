@@ -219,8 +219,7 @@ namespace XPTable.Models
                 return;
             }
             Row clicked = tableModel.Rows[row];
-            if (tableModel.Selections.SelectedItems.Length != 1 || !tableModel.Selections.IsSelected(clicked))
-                tableModel.Selections.Select(clicked);
+            tableModel.Selections.Select(clicked);
             if (column >= 0 && column < clicked.Cells.Count && e.Button == MouseButtons.Left)
             {
                 pressedCell = clicked.Cells[column];

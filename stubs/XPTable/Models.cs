@@ -18,33 +18,42 @@ namespace XPTable.Models
         }
     }
 
-    public class ColumnCollection : IEnumerable<Column>
+    /// <summary>The indexer, Count and enumeration that the table's collections share.</summary>
+    public abstract class ItemCollection<T> : IEnumerable<T>
     {
-        private readonly List<Column> columns = new List<Column>();
+        protected readonly List<T> items = new List<T>();
 
-        public Column this[int index]
+        public T this[int index]
         {
-            get { return columns[index]; }
+            get { return items[index]; }
         }
 
         public int Count
         {
-            get { return columns.Count; }
+            get { return items.Count; }
         }
 
-        public void Add(Column column)
+        internal int IndexOf(T item)
         {
-            columns.Add(column);
+            return items.IndexOf(item);
         }
 
-        public IEnumerator<Column> GetEnumerator()
+        public IEnumerator<T> GetEnumerator()
         {
-            return columns.GetEnumerator();
+            return items.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()
         {
             return GetEnumerator();
+        }
+    }
+
+    public class ColumnCollection : ItemCollection<Column>
+    {
+        public void Add(Column column)
+        {
+            items.Add(column);
         }
     }
 
@@ -134,41 +143,25 @@ namespace XPTable.Models
         }
     }
 
-    public class RowCollection : IEnumerable<Row>
+    public class RowCollection : ItemCollection<Row>
     {
         private readonly TableModel model;
-        private readonly List<Row> rows = new List<Row>();
 
         internal RowCollection(TableModel model)
         {
             this.model = model;
         }
 
-        public Row this[int index]
-        {
-            get { return rows[index]; }
-        }
-
-        public int Count
-        {
-            get { return rows.Count; }
-        }
-
-        internal int IndexOf(Row row)
-        {
-            return rows.IndexOf(row);
-        }
-
         public void Add(Row row)
         {
             row.Model = model;
-            rows.Add(row);
+            items.Add(row);
             model.Changed();
         }
 
         public void Remove(Row row)
         {
-            if (!rows.Remove(row))
+            if (!items.Remove(row))
                 return;
             row.Model = null;
             model.Selections.Deselect(row);
@@ -177,21 +170,11 @@ namespace XPTable.Models
 
         public void Clear()
         {
-            foreach (Row row in rows)
+            foreach (Row row in items)
                 row.Model = null;
-            rows.Clear();
+            items.Clear();
             model.Selections.Clear();
             model.Changed();
-        }
-
-        public IEnumerator<Row> GetEnumerator()
-        {
-            return rows.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
         }
     }
 
@@ -274,45 +257,19 @@ namespace XPTable.Models
         }
     }
 
-    public class CellCollection : IEnumerable<Cell>
+    public class CellCollection : ItemCollection<Cell>
     {
         private readonly Row row;
-        private readonly List<Cell> cells = new List<Cell>();
 
         internal CellCollection(Row row)
         {
             this.row = row;
         }
 
-        public Cell this[int index]
-        {
-            get { return cells[index]; }
-        }
-
-        public int Count
-        {
-            get { return cells.Count; }
-        }
-
-        internal int IndexOf(Cell cell)
-        {
-            return cells.IndexOf(cell);
-        }
-
         public void Add(Cell cell)
         {
             cell.Row = row;
-            cells.Add(cell);
-        }
-
-        public IEnumerator<Cell> GetEnumerator()
-        {
-            return cells.GetEnumerator();
-        }
-
-        IEnumerator IEnumerable.GetEnumerator()
-        {
-            return GetEnumerator();
+            items.Add(cell);
         }
     }
 

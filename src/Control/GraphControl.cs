@@ -13,7 +13,6 @@ namespace Parley.Control
     /// </summary>
     public class GraphControl
     {
-        private NegotiationControl negotiationControl;
         private Graph graph;
         private PackageSeries efficientSeries;
         private PackagePoint selectedPoint;
@@ -30,7 +29,6 @@ namespace Parley.Control
 
         public GraphControl(NegotiationControl negCon, Panel panel)
         {
-            negotiationControl = negCon;
             Negotiation negotiation = negCon.Negotiation;
 
             graph = new Graph();

@@ -85,16 +85,20 @@ namespace ReportPrinting
         {
             if (texts == null)
                 return 0;
-            Font font = TextStyle.Normal.Font;
-            float height = font.GetHeight(g);
-            RectangleF line = new RectangleF(bounds.Left, footer ? bounds.Bottom - height : bounds.Top, bounds.Width, height);
-            StringAlignment[] alignments = { StringAlignment.Near, StringAlignment.Center, StringAlignment.Far };
-            for (int i = 0; i < texts.Length && i < alignments.Length; i++)
+            float height;
+            RectangleF line;
+            using (Font font = TextStyle.Normal.Font)
             {
-                using (StringFormat format = new StringFormat())
+                height = font.GetHeight(g);
+                line = new RectangleF(bounds.Left, footer ? bounds.Bottom - height : bounds.Top, bounds.Width, height);
+                StringAlignment[] alignments = { StringAlignment.Near, StringAlignment.Center, StringAlignment.Far };
+                for (int i = 0; i < texts.Length && i < alignments.Length; i++)
                 {
-                    format.Alignment = alignments[i];
-                    g.DrawString(texts[i].Replace("%p", page.ToString()), font, Brushes.Black, line, format);
+                    using (StringFormat format = new StringFormat())
+                    {
+                        format.Alignment = alignments[i];
+                        g.DrawString(texts[i].Replace("%p", page.ToString()), font, Brushes.Black, line, format);
+                    }
                 }
             }
             float rule = footer ? line.Top - 5 : line.Bottom + 5;

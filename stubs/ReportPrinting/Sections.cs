@@ -121,6 +121,18 @@ namespace ReportPrinting
             columns.Add(new TableColumn { Field = field, Header = header, Width = Units(widthInches), Alignment = alignment });
         }
 
+        /// <summary>The columns' widths added up.</summary>
+        private float Width
+        {
+            get
+            {
+                float width = 0;
+                foreach (TableColumn column in columns)
+                    width += column.Width;
+                return width;
+            }
+        }
+
         private float Height(Graphics g, string[] texts, Font font, TextStyle style)
         {
             float height = 0;
@@ -132,9 +144,7 @@ namespace ReportPrinting
         private void DrawRow(Graphics g, string[] texts, Font font, TextStyle style, float left, float y, float height)
         {
             float x = left;
-            float width = 0;
-            foreach (TableColumn column in columns)
-                width += column.Width;
+            float width = Width;
             if (style.BackgroundBrush != null)
                 g.FillRectangle(style.BackgroundBrush, left, y, width, height);
             for (int i = 0; i < columns.Count; i++)
@@ -184,11 +194,8 @@ namespace ReportPrinting
                     nextRow++;
                     printed = true;
                 }
-                float width = 0;
-                foreach (TableColumn column in columns)
-                    width += column.Width;
                 if (OuterPens != null)
-                    g.DrawRectangle(OuterPens, bounds.Left, start, width, y - start);
+                    g.DrawRectangle(OuterPens, bounds.Left, start, Width, y - start);
                 return nextRow >= view.Count;
             }
         }

@@ -10,7 +10,14 @@ namespace XPTable.Models
 {
     public class ColumnModel
     {
-        private readonly ColumnCollection columns = new ColumnCollection();
+        private readonly ColumnCollection columns;
+
+        public ColumnModel()
+        {
+            columns = new ColumnCollection(this);
+        }
+
+        internal Table Table { get; set; }
 
         public ColumnCollection Columns
         {
@@ -51,8 +58,16 @@ namespace XPTable.Models
 
     public class ColumnCollection : ItemCollection<Column>
     {
+        private readonly ColumnModel model;
+
+        internal ColumnCollection(ColumnModel model)
+        {
+            this.model = model;
+        }
+
         public void Add(Column column)
         {
+            column.Model = model;
             items.Add(column);
         }
     }
@@ -63,11 +78,18 @@ namespace XPTable.Models
         private int width = 75;
         private bool editable = true;
 
-        /// <summary>The header's text.</summary>
+        internal ColumnModel Model { get; set; }
+
+        /// <summary>The header's text; setting it repaints the column's table.</summary>
         public string Text
         {
             get { return text; }
-            set { text = value; }
+            set
+            {
+                text = value;
+                if (Model != null && Model.Table != null)
+                    Model.Table.Invalidate();
+            }
         }
 
         public int Width

@@ -15,7 +15,7 @@ namespace XPTable.Models
         private const int HeaderHeight = 22;
         private const int RowHeight = 20;
 
-        private ColumnModel columnModel = new ColumnModel();
+        private ColumnModel columnModel;
         private TableModel tableModel;
         private string noItemsText = "";
         private readonly VScrollBar scrollBar = new VScrollBar();
@@ -42,12 +42,20 @@ namespace XPTable.Models
             scrollBar.ValueChanged += delegate { Invalidate(); };
             Controls.Add(scrollBar);
             TableModel = new TableModel();
+            ColumnModel = new ColumnModel();
         }
 
         public ColumnModel ColumnModel
         {
             get { return columnModel; }
-            set { columnModel = value; Invalidate(); }
+            set
+            {
+                if (columnModel != null)
+                    columnModel.Table = null;
+                columnModel = value;
+                columnModel.Table = this;
+                Invalidate();
+            }
         }
 
         public TableModel TableModel

@@ -15,9 +15,12 @@ namespace Parley.Tests
         {
             using (Form1 form = Helpers.ShowForm())
             {
-                Helpers.DataEntry(form).namePartyATextBox.Text = "Buyer";
-
                 DataEntry entry = Helpers.DataEntry(form);
+                bool issuesRedrawn = false;
+                entry.issuesTable.Invalidated += delegate { issuesRedrawn = true; };
+                entry.namePartyATextBox.Text = "Buyer";
+
+                Assert.True(issuesRedrawn);
                 AnalysisView analysis = Helpers.Find<AnalysisView>(form);
                 Assert.Equal("Importance to Buyer", entry.issuesTable.ColumnModel.Columns[1].Text);
                 Assert.Equal("Value for Buyer", entry.resolutionsTable.ColumnModel.Columns[1].Text);

@@ -181,13 +181,15 @@ namespace Parley.Model {
                 && highBoundary != null
                 && generateResolutionsAutomatically
                 && precision > 0) {
-                double increment = (highBoundary.Value - lowBoundary.Value) / precision;
+                // The last option is the high boundary, so precision - 1 steps span the range.
+                double increment = (highBoundary.Value - lowBoundary.Value) / (precision - 1);
 
                 // if the low and high boundaries are integral, and the increment is a non-integer make it an integer
-                if (lowBoundary % 1 == 0 && highBoundary % 1 == 0) {
-                    // Rounds half up for a positive step. For example, 0 to 10 with precision 4
-                    // gives 2.5, which becomes 3.
-                    increment = (int)(increment + 0.5);
+                if (lowBoundary % 1 == 0 && highBoundary % 1 == 0 && Math.Abs(increment) >= 1) {
+                    // Rounds towards zero, so no option passes the high boundary. For example, 0
+                    // to 10 with precision 4 gives 3.33, which becomes 3. A step under 1 stays as
+                    // it is, as a whole step of 0 would repeat the same option.
+                    increment = (int)increment;
                 }
 
                 List<Resolution> newResolutions = new List<Resolution>();
@@ -217,11 +219,17 @@ namespace Parley.Model {
                         NumericResolution nr = new NumericResolution();
                         nr.Issue = this;
                         nr.Number = x;
+                        addResolution(nr);
                         newResolutions.Add(nr);
                     }
                 }
                 // Options not matched in the new range are dropped. This assigns a new list, so a
                 // list taken earlier from Resolutions is no longer the issue's list.
+                foreach (Resolution resolution in resolutions.ToArray()) {
+                    if (!newResolutions.Contains(resolution)) {
+                        removeResolution(resolution);
+                    }
+                }
                 resolutions = newResolutions;
 
                 negotiation.Dirty = true;

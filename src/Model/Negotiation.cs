@@ -334,6 +334,7 @@ namespace Parley.Model
             // Proposals that named a resolution for this issue lose it, so they stay consistent
             // with the remaining issues.
             issues.Remove(issue);
+            issue.OnComparableValueChanged -= new Comparable.comparableValueChanged(issueValueChanged);
             foreach(Proposal proposal in proposals)
             {
                 proposal.Package.removeResolutionForIssue(issue);

@@ -22,6 +22,16 @@ namespace Parley.Model
             this.resolutions = new Dictionary<Issue,Resolution>();
         }
 
+        /// <summary>
+        /// A package read from a file keeps its number, so the packages made after it count on from
+        /// there.
+        /// </summary>
+        [System.Runtime.Serialization.OnDeserialized]
+        private void countOnFromLoaded(System.Runtime.Serialization.StreamingContext context)
+        {
+            Package.instances = Math.Max(Package.instances, this.counter);
+        }
+
         public override int GetHashCode()
         {
             return this.counter;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Parley.Model;
 using Parley.View;
@@ -132,6 +133,8 @@ namespace Parley.Tests
                     Assert.False(negotiation.Dirty);
                 }
 
+                // A fresh process numbers its packages from 0 again.
+                typeof(Package).GetField("instances", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
                 using (Form1 form = Helpers.ShowForm(new Form1(file)))
                 {
                     Negotiation negotiation = form.NegotiationControl.Negotiation;
@@ -144,6 +147,7 @@ namespace Parley.Tests
                     Proposal proposal = negotiation.Proposals.Single();
                     Assert.Same(negotiation.Parties[1], proposal.Party);
                     Assert.Equal("Price 2", proposal.Package.Resolutions[negotiation.Issues[0]].ToString());
+                    Assert.True(new Package().GetHashCode() > proposal.Package.GetHashCode());
                     Assert.Equal(1, Helpers.Find<AnalysisView>(form).proposalsTable.TableModel.Rows.Count);
 
                     Helpers.ShowAnalysis(form);

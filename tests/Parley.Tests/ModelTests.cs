@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Parley.Model;
 using Xunit;
@@ -28,7 +29,11 @@ namespace Parley.Tests
         [Fact]
         public void AnIssuesRangeGivesEvenlySpacedNumericResolutions()
         {
-            Issue issue = new Issue(new Negotiation());
+            Negotiation negotiation = new Negotiation();
+            Issue issue = new Issue(negotiation);
+            List<double> added = new List<double>(), removed = new List<double>();
+            issue.OnResolutionAdded += r => added.Add(((NumericResolution)r).Number);
+            issue.OnResolutionRemoved += r => removed.Add(((NumericResolution)r).Number);
             issue.LowBoundary = 0;
             issue.HighBoundary = 10;
             issue.Precision = 4;
@@ -36,6 +41,18 @@ namespace Parley.Tests
 
             Assert.All(issue.Resolutions, r => Assert.IsType<NumericResolution>(r));
             Assert.Equal(new[] { 0.0, 3, 6, 10 }, issue.Resolutions.Select(r => ((NumericResolution)r).Number));
+            Assert.Equal(new[] { 0.0, 3, 6, 10 }, added);
+            Assert.All(issue.Resolutions, r => Assert.Equal(.5, r.value(negotiation.Parties[1])));
+
+            // A range too small for whole steps keeps its options apart.
+            negotiation.NeedsRecalculation = false;
+            issue.HighBoundary = 1;
+            Assert.Equal(new[] { 0, 1.0 / 3, 2.0 / 3, 1 }, issue.Resolutions.Select(r => ((NumericResolution)r).Number));
+            Assert.Equal(new[] { 3.0, 6, 10 }, removed);
+            Assert.True(negotiation.NeedsRecalculation);
+            negotiation.NeedsRecalculation = false;
+            issue.Resolutions[1].setValue(negotiation.Parties[0], .9);
+            Assert.True(negotiation.NeedsRecalculation);
         }
     }
 }

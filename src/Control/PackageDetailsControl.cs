@@ -26,6 +26,11 @@ namespace Parley.Control
         Button addButton;
 
         private Proposal proposal;
+        /// <summary>
+        /// True while the controls are being set from the proposal, so their change events do not
+        /// rebuild it.
+        /// </summary>
+        private bool updating;
 
         public Proposal Proposal
         {
@@ -107,6 +112,7 @@ namespace Parley.Control
         /// </summary>
         private void proposalChanged()
         {
+            if (updating) return;
             Package package = new Package();
             foreach (Row row in proposalDetailsTable.TableModel.Rows)
             {
@@ -156,6 +162,11 @@ namespace Parley.Control
 		void partyNameChanged(Party party)
 		{
 			initParties();
+			// The refilled combo box has no selection, so the shown proposal's party is chosen again.
+			if (proposal != null)
+			{
+				updateWithCurrentProposal();
+			}
 		}
 
         void proposalDetailsTable_BeginEditing(object sender, CellEditEventArgs e)
@@ -199,6 +210,7 @@ namespace Parley.Control
         {
             // The whole table is rebuilt from the negotiation's issues, so issues not in the
             // package still get an empty row.
+            updating = true;
             proposalDetailsTable.TableModel.Rows.Clear();
            
 			
@@ -227,6 +239,7 @@ namespace Parley.Control
             {
                 associatedParty.SelectedItem = null;
             }
+            updating = false;
 
 			
 
@@ -237,13 +250,16 @@ namespace Parley.Control
 
 
         /// <summary>
-        /// Handlers are added each time a row is built, and rows are rebuilt on every refresh, so
-        /// one issue collects repeated subscriptions.
+        /// Rows are rebuilt on every refresh, so each row's handlers are taken off the issue before
+        /// they are added, and an issue keeps one subscription of each.
         /// </summary>
         public void addRowForIssue(Issue issue)
         {
+            issue.OnResolutionRemoved -= new Issue.resolutionRemoved(resolutionWasRemoved);
             issue.OnResolutionRemoved += new Issue.resolutionRemoved(resolutionWasRemoved);
+            issue.OnResolutionAdded -= new Issue.resolutionAdded(resolutionWasAdded);
             issue.OnResolutionAdded += new Issue.resolutionAdded(resolutionWasAdded);
+            issue.OnComparableNameChanged -= new Comparable.comparableNameChanged(comparableNameChanged);
             issue.OnComparableNameChanged += new Comparable.comparableNameChanged(comparableNameChanged);
 
             Row row = new Row();

@@ -32,6 +32,10 @@ namespace Parley.View {
         /// </summary>
         private void updateWithCurrentPackage() {
             suspendDelegates();
+            // Issues the package has no resolution for are shown with none.
+            foreach (ComboBox comboBox in this.comboBoxesForIssues.Values) {
+                comboBox.SelectedItem = null;
+            }
             foreach (Resolution resolution in this.Proposal.Package.Resolutions.Values) {
                 // The indexer throws if a resolution's issue was not in negotiation.Issues when
                 // Negotiation was set.
@@ -179,11 +183,13 @@ namespace Parley.View {
         }
 
         private void partyNameChanged(Party party) {
-            // The list is refilled so the entries show the renamed party.
+            // The list is refilled so the entries show the renamed party, and the shown proposal's
+            // party is chosen again.
             partiesComboBox.Items.Clear();
             foreach (Party p in negotiation.Parties) {
                 partiesComboBox.Items.Add(p);
             }
+            if (proposal != null) partiesComboBox.SelectedItem = proposal.Party;
         }
 
         private void partyChanged(Object sender, EventArgs e) {

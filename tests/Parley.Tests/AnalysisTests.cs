@@ -133,12 +133,43 @@ namespace Parley.Tests
                 ClickGraph(form, PackageOf(negotiation, 2, 0));
                 analysis.proposalsTable.TableModel.Selections.SelectCell(0, 0);
                 Assert.Equal(new[] { "Price 1", "Delivery 1" }, Shown(analysis));
+                // The listed proposal itself is shown, with its party, so Add Proposal adds no copy.
+                Assert.Same(proposal, form.NegotiationControl.PackageDetailsControl.Proposal);
+                Assert.Same(negotiation.Parties[1], analysis.partiesComboBox.SelectedItem);
+                analysis.addButton.PerformClick();
+                Assert.Single(negotiation.Proposals);
                 Assert.True(analysis.deleteProposalButton.Enabled);
 
                 analysis.deleteProposalButton.PerformClick();
                 Assert.Empty(negotiation.Proposals);
                 Assert.Equal(0, analysis.proposalsTable.TableModel.Rows.Count);
             }
+        }
+
+        [Fact]
+        public void TheDetailsViewKeepsTheShownProposalsPartyAndClearsIssuesItLacks()
+        {
+            Negotiation negotiation = Helpers.Fill(new Negotiation());
+            PackageDetailsView view = new PackageDetailsView();
+            view.Negotiation = negotiation;
+            negotiation.Parties[0].Name = "Buyer";
+
+            Proposal first = new Proposal();
+            first.Party = negotiation.Parties[1];
+            first.Package = PackageOf(negotiation, 1, 1);
+            view.Proposal = first;
+            negotiation.Parties[1].Name = "Seller";
+            Assert.Same(negotiation.Parties[1], Helpers.Field<System.Windows.Forms.ComboBox>(view, "partiesComboBox").SelectedItem);
+
+            Proposal second = new Proposal();
+            second.Package = new Package();
+            second.Package.setResolution(negotiation.Issues[0].Resolutions[2]);
+            view.Proposal = second;
+            Proposal changed = null;
+            view.OnProposalChange += p => changed = p;
+            Dictionary<Issue, System.Windows.Forms.ComboBox> boxes = Helpers.Field<Dictionary<Issue, System.Windows.Forms.ComboBox>>(view, "comboBoxesForIssues");
+            boxes[negotiation.Issues[0]].SelectedIndex = 0;
+            Assert.Equal(new[] { "Price 0" }, changed.Package.Resolutions.Values.Select(r => r.ToString()));
         }
 
         [Fact]

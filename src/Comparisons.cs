@@ -247,6 +247,7 @@ namespace Parley
             if (comparisonControl != null)
             {
                 this.Controls.Remove(comparisonControl);
+                comparisonControl.Dispose();
             }
             // A fresh control is built for each page, and the ValueChanged handler is attached to
             // that new instance.

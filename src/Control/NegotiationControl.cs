@@ -121,6 +121,7 @@ namespace Parley.Control
             if (recalculationOverlay != null)
             {
                 recalculationOverlay.Parent.Controls.Remove(recalculationOverlay);
+                recalculationOverlay.Dispose();
             }
             recalculationOverlay = new RecalculationOverlay(this);
             recalculationOverlay.BackColor = Color.FromArgb(30,255, 255, 255);

@@ -156,6 +156,7 @@ namespace Parley.Control
                 // Removing with a new delegate instance works because delegates compare equal by
                 // target and method.
                 this.issue.OnResolutionAdded -= new Issue.resolutionAdded(resolutionWasAdded);
+                this.issue.OnResolutionRemoved -= new Issue.resolutionRemoved(resolutionWasRemoved);
             }
                 
             if (issue == null)
@@ -188,12 +189,9 @@ namespace Parley.Control
 
                 // Rows are rebuilt from scratch for each newly selected issue.
                 resolutionsTable.TableModel.Rows.Clear();
-                if (issue.Resolutions.Count == 0)
-                {
-                    // NoItemsText is only shown while the table has no rows.
-                    resolutionsTable.NoItemsText = "Click \"Add Resolution\" to add resolutions";
-
-                }
+                // NoItemsText is only shown while the table has no rows, so it is also right once
+                // the last resolution is deleted.
+                resolutionsTable.NoItemsText = "Click \"Add Resolution\" to add resolutions";
 
 
                 
@@ -252,7 +250,8 @@ namespace Parley.Control
             Row row = new Row();            
             row.Tag = resolution;
             // Each row listens for its resolution's value changes, so the party cells stay
-            // current.
+            // current. Rows are rebuilt at each selection, so the handler is taken off first.
+            resolution.OnComparableValueChanged -= new Comparable.comparableValueChanged(resolutionValueWasChanged);
             resolution.OnComparableValueChanged += new Comparable.comparableValueChanged(resolutionValueWasChanged);
             
             

@@ -376,10 +376,10 @@ namespace Parley.View
             if (drawBackground)
             {
                 // The gradient is laid over the clip rectangle rather than the whole control, so a
-                // partial repaint gets its own full white-to-steel-blue range. The brush is not
-                // disposed here.
+                // partial repaint gets its own full white-to-steel-blue range.
                 LinearGradientBrush brush = new LinearGradientBrush(pevent.ClipRectangle, Color.White, Color.LightSteelBlue, LinearGradientMode.Vertical);
                 pevent.Graphics.FillRectangle(brush, pevent.ClipRectangle);
+                brush.Dispose();
             }
         }
         public bool DrawBackground

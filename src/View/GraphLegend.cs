@@ -165,11 +165,11 @@ namespace Parley.View
             
             // The markers follow the label order: efficient in black, selected in red, then each
             // party's own colour.
-            e.Graphics.FillRectangle(new SolidBrush(Color.Black), rects[0]);
-            e.Graphics.FillRectangle(new SolidBrush(Color.Red), rects[1]);
+            using (SolidBrush brush = new SolidBrush(Color.Black)) e.Graphics.FillRectangle(brush, rects[0]);
+            using (SolidBrush brush = new SolidBrush(Color.Red)) e.Graphics.FillRectangle(brush, rects[1]);
 
-            e.Graphics.FillRectangle(new SolidBrush(xParty.Color), rects[2]);
-            e.Graphics.FillRectangle(new SolidBrush(yParty.Color), rects[3]);
+            using (SolidBrush brush = new SolidBrush(xParty.Color)) e.Graphics.FillRectangle(brush, rects[2]);
+            using (SolidBrush brush = new SolidBrush(yParty.Color)) e.Graphics.FillRectangle(brush, rects[3]);
         }
 
     }

@@ -29,7 +29,7 @@ namespace Parley.View
             base.OnPaint(e);
         }
         private void mouseMove(object sender,MouseEventArgs e){
-            this.Top += e.Y - this.Width / 2;
+            this.Top += e.Y - this.Height / 2;
             this.Left += e.X - this.Width / 2;
             this.Parent.Invalidate();
         }

@@ -34,10 +34,10 @@ namespace Parley.View {
             Rectangle drawingRect = new Rectangle(base.ClientRectangle.Left, base.ClientRectangle.Top + 1,
                 (int)((ClientRectangle.Width - 2) * ratingable.value(party) / dataMax), base.ClientRectangle.Height - 2);
 
-            e.Graphics.FillRectangle(new SolidBrush(Color.SteelBlue), drawingRect);
+            using (SolidBrush brush = new SolidBrush(Color.SteelBlue)) e.Graphics.FillRectangle(brush, drawingRect);
             // Alpha is 255 * value / dataMax, so 0.5 gives 127. Color.FromArgb throws for alpha
             // outside 0..255, so the value has to stay within 0..dataMax.
-            e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb((int)(255 * (ratingable.value(party) / dataMax)), Color.Tomato.R, Color.Tomato.G, Color.Tomato.B)), drawingRect);
+            using (SolidBrush brush = new SolidBrush(Color.FromArgb((int)(255 * (ratingable.value(party) / dataMax)), Color.Tomato.R, Color.Tomato.G, Color.Tomato.B))) e.Graphics.FillRectangle(brush, drawingRect);
         }
 
         public override void OnMouseDown(XPTable.Events.CellMouseEventArgs e) {

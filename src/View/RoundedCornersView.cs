@@ -62,6 +62,7 @@ namespace Parley.View
             graphPath.AddArc(rect.X, rect.Y + rect.Height - diameter, diameter, diameter, 90, 90);
 
             this.Region = new System.Drawing.Region(graphPath);
+            graphPath.Dispose();
         }
 
         protected override void OnResize(EventArgs e)

@@ -334,19 +334,19 @@ namespace Parley
         /// <summary>
         /// Maps a slider step to a ratio: 0 gives 1, +3 gives 4, and -3 gives 1/4.
         /// </summary>
-        private double comparisonValueFromInt(int p)
+        private double comparisonValueFromInt(int step)
         {
-            if (p == 0)
+            if (step == 0)
             {
                 return 1;
             }
-            else if (p < 0)
+            else if (step < 0)
             {
-                return 1/(Math.Abs(p)+1.0);
+                return 1/(Math.Abs(step)+1.0);
             }
-            else if (p > 0)
+            else if (step > 0)
             {
-                return (double)(p + 1);
+                return (double)(step + 1);
             }
             return 1;
         }
@@ -355,19 +355,19 @@ namespace Parley
         /// Maps a ratio back to a slider step: 0.25 gives -3, 1 gives 0, and 4 gives 3. Ratios
         /// below 1 are rounded on their reciprocal.
         /// </summary>
-        private int comparisonIntFromDouble(double p)
+        private int comparisonIntFromDouble(double ratio)
         {
-            if (p < 1)
+            if (ratio < 1)
             {
-                return -(int)(Math.Round(1/p) -1);
+                return -(int)(Math.Round(1/ratio) -1);
             }
-            else if (p == 1)
+            else if (ratio == 1)
             {
                 return 0;
             }
-            else if (p > 0)
+            else if (ratio > 0)
             {
-                return (int)(p - 1);
+                return (int)(ratio - 1);
             }
             return 0;
         }

@@ -106,13 +106,13 @@ namespace Parley.Control
             // The sender is the edited cell, and its row's Tag holds the Issue set in
             // issueWasAdded.
             XPTable.Models.Cell textCell = (Cell)sender;
-            XPTable.Editors.TextCellEditor e3 = e.Editor as XPTable.Editors.TextCellEditor;
+            XPTable.Editors.TextCellEditor editor = e.Editor as XPTable.Editors.TextCellEditor;
 
             // A cancelled edit leaves the issue name untouched.
             if (!e.Cancel)
             {
                 Issue issue = (Issue)textCell.Row.Tag;
-                issue.Name = e3.TextBox.Text;
+                issue.Name = editor.TextBox.Text;
             }
         }
 
@@ -272,7 +272,7 @@ namespace Parley.Control
         /**
          * Called to update the priority cells of the issueTable for a specific issue/party combination when the issue value changes.
          */
-        private void issueValueWasChanged(double oldValue, Party party, Comparable issue, bool bla)
+        private void issueValueWasChanged(double oldValue, Party party, Comparable issue, bool updateOther)
         {
             foreach (Row issueRow in issueTable.TableModel.Rows)
             {

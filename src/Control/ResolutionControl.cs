@@ -91,8 +91,8 @@ namespace Parley.Control
 
             if (!e.Cancel)                
             {
-                StringResolution undertaking = (StringResolution)senderCell.Row.Tag;
-                undertaking.Description = textEditor.TextBox.Text;
+                StringResolution resolution = (StringResolution)senderCell.Row.Tag;
+                resolution.Description = textEditor.TextBox.Text;
             }
 
         }
@@ -274,7 +274,7 @@ namespace Parley.Control
         /// Finds the row by resolution reference and the cell by party Tag. Only the first match is
         /// updated.
         /// </summary>
-        private void resolutionValueWasChanged(double oldValue, Parley.Model.Party party, Comparable resolution, bool removeFlag)
+        private void resolutionValueWasChanged(double oldValue, Parley.Model.Party party, Comparable resolution, bool updateOther)
         {
             foreach (Row row in this.resolutionsTable.TableModel.Rows)
             {

@@ -316,7 +316,7 @@ namespace Parley.View
             this.Invalidate();
         }
 
-        public delegate void proposalClick(Object Graph, Proposal proposal);
+        public delegate void proposalClick(Object sender, Proposal proposal);
         public proposalClick OnProposalClick;
 
         /**

@@ -55,7 +55,7 @@ namespace Parley.View {
                 this.partiesComboBox.SelectedItem = null;
             }
 
-            resumeDelagates();
+            resumeDelegates();
         }
 
         private TableLayoutPanel tableLayoutPanel;
@@ -216,7 +216,7 @@ namespace Parley.View {
             delegatesSuspended = true;
         }
 
-        private void resumeDelagates() {
+        private void resumeDelegates() {
             delegatesSuspended = false;
         }
 

@@ -13,9 +13,9 @@ namespace Parley.View
         Form1 parentForm;
 
         #region IReportMaker Members
-        public ParleyReportMaker(Form1 pr)
+        public ParleyReportMaker(Form1 form)
         {
-            parentForm = pr;
+            parentForm = form;
         }
         public void MakeDocument(ReportDocument reportDocument)
         {

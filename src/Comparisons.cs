@@ -163,8 +163,7 @@ namespace Parley
         /// </summary>
         private int countCombinations(int comparables)
         {
-            int combinations = (comparables * (comparables - 1)) / 2;
-            return combinations;
+            return (comparables * (comparables - 1)) / 2;
         }
 
         private void updateSelectionWithInt(int comparables)
@@ -346,7 +345,7 @@ namespace Parley
             }
             else if (step > 0)
             {
-                return (double)(step + 1);
+                return step + 1;
             }
             return 1;
         }

@@ -164,8 +164,6 @@ namespace Parley.View
          */
         public void addSeries(PackagePoint p)
         {
-            // seriesOrigin is computed but not used by this method.
-            Point seriesOrigin = new Point(this.padding + 20, this.padding + 20);
             this.serieses.Add(p);
             this.recalculateRectangles();
         }
@@ -179,7 +177,6 @@ namespace Parley.View
             // control it is (26, 174) and the size is 268x168.
             this.graphOrigin = new Point(this.padding + 20, this.Height - this.padding - 20);
             this.graphSize = new Size(this.Width - 2 * this.padding - 20, this.Height - 2 * this.padding - 20);
-            Point origin = new Point(this.padding + 20, this.padding + 20);
             // The order matters: the resize factors depend on graphSize, the grid on graphSize and
             // origin, and the points on the resize factors, so each step needs the one before it.
             this.recalculateResizeFactors();
@@ -249,8 +246,8 @@ namespace Parley.View
             this.axisLength = (int)(this.highestValue * 110);
             // Integer division leaves up to lines-1 pixels unused at the far end, matching the
             // spacing generateAxis uses for the grid lines.
-            int bottomAxisTickSpace = (int)graphSize.Width / lines;
-            int tickStep = (int)this.axisLength / lines;
+            int bottomAxisTickSpace = graphSize.Width / lines;
+            int tickStep = this.axisLength / lines;
             for (i = 0; i < lines; i++)
             {
                 e.Graphics.DrawString((i * tickStep).ToString(), axisFont, axisLegendBrush, new Point(this.graphOrigin.X + i * bottomAxisTickSpace - 6, Height - 20));
@@ -266,7 +263,7 @@ namespace Parley.View
             e.Graphics.DrawString(xString, axisFont, axisLegendBrush, new Point(Width - 40, Height - 20));
 
             // Y.
-            int sideAxisTickSpace = (int)graphSize.Height / lines;
+            int sideAxisTickSpace = graphSize.Height / lines;
             for (i = 0; i < lines; i++)
             {
                 e.Graphics.DrawString((i * tickStep).ToString(), axisFont, axisLegendBrush, new Point(this.padding, this.graphOrigin.Y - i * sideAxisTickSpace - 6));
@@ -327,9 +324,7 @@ namespace Parley.View
         {
             // find closest Proposal & notify listeners.
             Proposal p = this.findClosestProposal(e.Location);
-            // The single & evaluates both sides; it still gives the right result because both
-            // operands are bool.
-            if (p != null & OnProposalClick != null)
+            if (p != null && OnProposalClick != null)
             {
                 OnProposalClick(this, p);
             }
@@ -346,10 +341,8 @@ namespace Parley.View
             float distance = 9999;
             foreach (PackagePoint package in serieses)
             {
-                float d = package.distanceToClosestPackage(p);
-                // distanceToClosestPackage is called up to three times per package while the
-                // stored d is not used; the three calls must return the same value for the
-                // comparison to hold.
+                // distanceToClosestPackage is called up to twice per package; both calls must
+                // return the same value for the comparison to hold.
                 if (package.distanceToClosestPackage(p) < distance)
                 {
                     closestProposal = package.findClosestProposal(p);

@@ -143,7 +143,7 @@ namespace Parley.View
             // Only one package is held, so p is not used. Each call returns a new Proposal.
             if (Package != null)
             {
-                return wrapInProposal(Package);; 
+                return wrapInProposal(Package);
             }
             else
             {

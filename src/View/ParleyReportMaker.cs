@@ -81,8 +81,6 @@ namespace Parley.View
             {
                 DataView dataView = GetProposalsDataView(prop);
 
-                DateTime datetime = prop.DateTime;
-
                 if (prop.Party != null)
                 {
                     builder.AddText(" Date: " + prop.DateTime.ToShortDateString() + " Party: " + prop.Party.Name + " : ", TextStyle.Heading2);
@@ -126,8 +124,7 @@ namespace Parley.View
                     table.Rows.Add("", res.ToString(), rescaleValue(res.value(firstParty)), rescaleValue(res.value(secondParty)));
                 }
             }
-            DataView view = table.DefaultView;
-            return view;
+            return table.DefaultView;
         }
 
         private int rescaleValue(double v){
@@ -148,8 +145,7 @@ namespace Parley.View
             {
                   table.Rows.Add(res.Issue.Name, res.ToString(), rescaleValue(res.weightedValue(firstParty)), rescaleValue(res.weightedValue(secondParty)));
             }
-            DataView view = table.DefaultView;
-            return view;
+            return table.DefaultView;
         }
         #endregion
     }

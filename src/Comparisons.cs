@@ -253,7 +253,7 @@ namespace Parley
             comparisonControl = new AHPWizardComparison();            
             comparisonControl.Location = new System.Drawing.Point(0,0);
             comparisonControl.Size = new System.Drawing.Size(this.Width, this.Height - 35);
-            comparisonControl.comparisonTrackBar.ValueChanged += new System.EventHandler(this.comparisonTrackBar_Scroll);
+            comparisonControl.comparisonTrackBar.ValueChanged += new System.EventHandler(this.comparisonTrackBar_ValueChanged);
             comparisonControl.progressLabel.Text = "Comparison " + current.ToString() + "/" + matrix.Comparisons.Count;
             comparisonControl.partyNameLabel.Text = "Party: " + this.party.ToString();
             comparisonControl.firstComparableLabel.Text = matrix.Comparisons[current-1].FirstComparable.ToString();
@@ -290,7 +290,7 @@ namespace Parley
             initComparison();
         }
 
-        private void comparisonTrackBar_Scroll(object sender, System.EventArgs e)
+        private void comparisonTrackBar_ValueChanged(object sender, System.EventArgs e)
         {
             TrackBar trackBar = (TrackBar)sender;
     

@@ -8,8 +8,8 @@ using System.Windows.Forms;
 using Parley.Control;
 
 /**
- * The foreground of the ComparisonView class
- * The ComparisonView dims it's contents when recalculation is neccessary, and uses
+ * The foreground of the AnalysisView class
+ * The AnalysisView dims its contents when recalculation is necessary, and uses
  * an instance of this class to prompt the user to click a button to start the analysis
  */
 

@@ -28,6 +28,7 @@ namespace Parley
         private DataEntry dataEntry;
         private AnalysisView analysisView;
         private string fileName;
+        private const string FileFilter = "Parley negotiations (*.parley)|*.parley|All files (*.*)|*.*";
 
         public NegotiationControl NegotiationControl;
 
@@ -214,7 +215,7 @@ namespace Parley
             {
                 using (SaveFileDialog dialog = new SaveFileDialog())
                 {
-                    dialog.Filter = "Parley negotiations (*.parley)|*.parley|All files (*.*)|*.*";
+                    dialog.Filter = FileFilter;
                     if (dialog.ShowDialog(this) != DialogResult.OK)
                     {
                         return false;
@@ -254,7 +255,7 @@ namespace Parley
             }
             using (OpenFileDialog dialog = new OpenFileDialog())
             {
-                dialog.Filter = "Parley negotiations (*.parley)|*.parley|All files (*.*)|*.*";
+                dialog.Filter = FileFilter;
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                 {
                     openNegotiation(dialog.FileName);
